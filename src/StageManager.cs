@@ -70,6 +70,8 @@ public class StageManager : MonoBehaviour
 			if (isActive [i]) {
 				// The stored point is used as an index into the sprite set.
 				this.btnStage [i].image.sprite = sprs [point [i]];
+				// The buttons are shared by the levels, so one that another level locked opens again.
+				this.btnStage [i].enabled = true;
 				this.txtStage[i].text = (i + 1).ToString();
 			} else {
 				// Index 4 is the locked look, so each sprite set needs at least five sprites.
