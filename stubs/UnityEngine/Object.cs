@@ -220,7 +220,6 @@ namespace UnityEngine
 
 		public string tag {
 			get { return this.gameObject.tag; }
-			set { this.gameObject.tag = value; }
 		}
 
 		public override string name {

@@ -175,11 +175,6 @@ namespace UnityEngine
 			return Math.Abs (f);
 		}
 
-		public static float Min (float a, float b)
-		{
-			return Math.Min (a, b);
-		}
-
 		public static float Sin (float f)
 		{
 			return (float)Math.Sin (f);
@@ -245,7 +240,6 @@ namespace UnityEngine
 
 	public enum FontStyle
 	{
-		Normal,
 		Bold
 	}
 
