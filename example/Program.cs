@@ -94,11 +94,12 @@ public static class Program
 	/// </summary>
 	static bool Find<T> (string[] words, out T control) where T : Component
 	{
-		List<T> found = Engine.Roots ().SelectMany (g => All (g.transform)).Where (t => words.Length > 1 && t.name == words [1])
+		string name = words.Length > 1 ? words [1] : "";
+		List<T> found = Engine.Roots ().SelectMany (g => All (g.transform)).Where (t => t.name == name)
 			.Select (t => t.GetComponent<T> ()).Where (c => c != null).ToList ();
 		control = found.FirstOrDefault (c => c.gameObject.activeInHierarchy);
 		if (found.Count == 0) {
-			Console.WriteLine ("unknown name: " + (words.Length > 1 ? words [1] : ""));
+			Console.WriteLine ("unknown name: " + name);
 		}
 		return found.Count > 0;
 	}
@@ -112,7 +113,8 @@ public static class Program
 		if (!t.gameObject.activeSelf) {
 			return;
 		}
-		if (t.name.Contains (text)) {
+		bool matches = t.name.Contains (text);
+		if (matches) {
 			string shows = "";
 			Text label = t.GetComponent<Text> ();
 			Image image = t.GetComponent<Image> ();
@@ -144,7 +146,7 @@ public static class Program
 			Console.WriteLine (new string (' ', depth * 2) + t.name + " " + t.position + shows);
 		}
 		foreach (Transform child in t) {
-			Show (child, t.name.Contains (text) ? "" : text, depth + 1);
+			Show (child, matches ? "" : text, depth + 1);
 		}
 	}
 }
