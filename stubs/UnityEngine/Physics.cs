@@ -53,10 +53,9 @@ namespace UnityEngine
 	public class BoxCollider2D : Collider2D
 	{
 		public Vector2 size = new Vector2 (1, 1);
-		public Vector2 offset;
 
 		public override Bounds bounds {
-			get { return new Bounds (this.transform.position + (Vector3)this.offset, this.size); }
+			get { return new Bounds (this.transform.position, this.size); }
 		}
 	}
 
