@@ -306,10 +306,10 @@ public class GameManager : MonoBehaviour
 
 					// Only one platform is left at this point: the type 9 platform that
 					// InitPlatforms always appends last. That is when the stage counts as cleared.
-					// The sprite index is level times stage minus one, so level 2, stage 3 picks
-					// index 5.
+					// The sprite index is the stage's running number minus one, so level 2, stage 3
+					// picks index 18.
 					if (preloadedPlatforms.Count == 1) {
-						imgGameClear.sprite = spriteGameClear [(level * stage) - 1];
+						imgGameClear.sprite = spriteGameClear [((level - 1) * 16) + stage - 1];
 						StageClear ();
 					}
 				}
@@ -489,12 +489,12 @@ public class GameManager : MonoBehaviour
 
 		fadeGroup.alpha = 1;
 
+		playerCam.Reset ();
 		PlacePlatforms ();
 		coinsCount = 0;
 		playerControls.transform.position = playerSettings.spawnPosition.position;
 		playerControls.transform.position = new Vector3 (playerControls.transform.position.x, playerControls.transform.position.y, -1);
 		playerControls.SetAlive ();
-		playerCam.Reset ();
 
 		// gameOver is cleared last, after the player and camera are back at the spawn point. The
 		// out-of-view check then starts again from there.
@@ -638,10 +638,10 @@ public class GameManager : MonoBehaviour
 				}
 			} else {
 				// Each pair adds the travel that reaches toward the gap from both sides, so the
-				// two ranges of motion do not overlap. A PointsBased platform with pointA.x of
-				// -1.5 followed by one with pointB.x of 2 adds 3.5 units.
+				// two ranges of motion do not overlap. A PointsBased platform with pointB.x of
+				// 1.5 followed by one with pointA.x of -2 adds 3.5 units.
 				if ((prevPlatform.moveType == Platform.MoveType.PointsBased) && (preloadedPlatforms [i].platform.moveType == Platform.MoveType.PointsBased))
-					newPos.x += Mathf.Abs (prevPlatform.pointA.x) + Mathf.Abs (preloadedPlatforms [i].platform.pointB.x);
+					newPos.x += Mathf.Abs (prevPlatform.pointB.x) + Mathf.Abs (preloadedPlatforms [i].platform.pointA.x);
 				else if ((prevPlatform.moveType == Platform.MoveType.None) && (preloadedPlatforms [i].platform.moveType == Platform.MoveType.PointsBased))
 					newPos.x += Mathf.Abs (preloadedPlatforms [i].platform.pointA.x);
 				else if ((prevPlatform.moveType == Platform.MoveType.PointsBased) && (preloadedPlatforms [i].platform.moveType == Platform.MoveType.None))

@@ -31,6 +31,7 @@ public class GameTests : Scene
 		GameManager game = Stage (1, 1);
 		Transform[] platforms = Platforms (game);
 		Rigidbody2D crow = GameObject.Find ("Crow").GetComponent<Rigidbody2D> ();
+		float firstCrow = crow.transform.position.x;
 		Do ("wait 34");
 		Assert.Equal (platforms [0], Get<Player> ().transform.parent);
 		Assert.Equal (0f, crow.velocity.x);
@@ -48,6 +49,20 @@ public class GameTests : Scene
 		Assert.Equal ("N O R M A L - 2", game.scoreSettings.txtStage.text);
 		Assert.Null (Find ("StageClear"));
 		Assert.Equal (0f, Get<Player> ().transform.position.x);
+		Assert.Equal (firstCrow, Engine.Roots ().Where (g => g.name == "Crow").Min (g => g.transform.position.x), 3);
+	}
+
+	[Fact]
+	public void NeighbouringPointPlatformsAreSpacedByTheirNearEnds ()
+	{
+		GameManager game = Stage (2, 16);
+		Platform[] platforms = Platforms (game).Skip (1).Take (2).Select (p => p.GetComponent<Platform> ()).ToArray ();
+		platforms [0].pointA = new Vector2 (-0.5f, 0);
+		platforms [0].pointB = new Vector2 (2, 0);
+		platforms [1].pointA = new Vector2 (-2, 0);
+		platforms [1].pointB = new Vector2 (0.5f, 0);
+		game.OnClickBtnRestart ();
+		Assert.Equal (2 + 0.3f + 2, platforms [1].transform.position.x - platforms [0].transform.position.x, 3);
 	}
 
 	[Fact]
@@ -101,8 +116,9 @@ public class GameTests : Scene
 	public void TheRankingGetsTheRunningStageNumberWhenSignedIn ()
 	{
 		LobiCoreBridge.signedIn = true;
-		Stage (2, 5);
+		GameManager game = Stage (2, 5);
 		Finish ();
+		Assert.Equal ("stageclear-20", game.imgGameClear.sprite.name);
 		Assert.Contains ("Lobi SendRanking jumping-taputapu-stage-clear 21\nNetworkError", this.Log);
 		Assert.DoesNotContain ("Signup", this.Log);
 	}
