@@ -246,7 +246,7 @@ public class GameManager : MonoBehaviour
 
 	void Update ()
 	{
-		if (Input.GetKey (KeyCode.Escape))
+		if (Input.GetKeyDown (KeyCode.Escape))
 			LoadMenu ();
 		if (async != null)
 			loading.loadingProgress.text = "LOADING: " + Mathf.FloorToInt (async.progress * 100).ToString () + "%";

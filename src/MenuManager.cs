@@ -48,8 +48,10 @@ public class MenuManager : MonoBehaviour
 		// セーブデータから難易度の有無を設定する
 		if(SaveManager.GetBool("__LEVEL_IS_ACTIVE_" + 2.ToString() + "__", true)){
 			// A missing key counts as unlocked; level 2 reads "__LEVEL_IS_ACTIVE_2__". Unlocked
-			// hides the lock image, while locked disables the Button so clicks are ignored.
+			// hides the lock image and enables the Button again, while locked disables the Button so
+			// clicks are ignored.
 			this.imgHard.enabled = false;
+			this.btnHard.enabled = true;
 		}else{
 			this.btnHard.enabled = false;
 		}
@@ -57,6 +59,7 @@ public class MenuManager : MonoBehaviour
 		if(SaveManager.GetBool("__LEVEL_IS_ACTIVE_" + 3.ToString() + "__", true)){
 			// Same rule for level 3, read from "__LEVEL_IS_ACTIVE_3__".
 			this.imgSuperHard.enabled = false;
+			this.btnSuperHard.enabled = true;
 		}else{
 			this.btnSuperHard.enabled = false;
 		}

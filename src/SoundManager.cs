@@ -144,7 +144,7 @@ public class SoundManager : MonoBehaviour
     {
         // The index picks both the clip and the source, so several BGM tracks can play at once. A
         // clip already set on its source is not restarted.
-        if (0 > index || bgm.Length <= index || bgmSources[index].clip == bgm[index])
+        if (0 > index || bgm.Length <= index || bgmSources.Length <= index || bgmSources[index].clip == bgm[index])
         {
             return;
         }

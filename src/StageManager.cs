@@ -121,9 +121,8 @@ public class StageManager : MonoBehaviour
 		// Fades to black over one second, then loads scene 1 by build index.
 		CameraFade.StartAlphaFade(Color.black, false, 1.0f,
 			                          1.0f,() => {
-				Application.LoadLevel (1);
+				base.StartCoroutine("Loading");
 			});
-		base.StartCoroutine("Loading");
 	}
 
 	AsyncOperation async;

@@ -39,17 +39,18 @@ public static class Utilities {
 		RNGCryptoServiceProvider provider = new RNGCryptoServiceProvider();
 		int n = list.Count;
 		while( n > 1 ) {
-			byte[] box = new byte[ 1 ];
+			byte[] box = new byte[ 4 ];
 			do provider.GetBytes( box );
-			while( !( box[0] < n * ( Byte.MaxValue / n ) ) );
+			while( !( BitConverter.ToUInt32( box, 0 ) < n * ( UInt32.MaxValue / n ) ) );
 			// This is a Fisher–Yates step: it picks an index in [0, n) and swaps that item into
 			// the last unshuffled position.
-			int k = ( box[0] % n );
+			int k = (int)( BitConverter.ToUInt32( box, 0 ) % n );
 			n--;
 			T value = list[k];
 			list[k] = list[n];
 			list[n] = value;
 		}
+		provider.Dispose();
 	}
 
 	/// <summary>

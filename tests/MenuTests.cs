@@ -31,7 +31,7 @@ public class MenuTests : Scene
 		Assert.Equal ("は　じ　め　る", Get<TopManager> ().txtStart.text);
 		Assert.Equal ("guide-ja-1", Get<TopManager> ().imgTutrial.sprite.name);
 		Assert.Contains ("Share TWITTER: じゃんぴんぐパンダのたぷたぷ！おススメだよ！！ http://mitarel.com/apps/jumping-taputapu #JumpingTapuTapu", this.Log);
-		Do ("click Close", "click Start", "click Normal", "click Stage1", "wait 5");
+		Do ("click Close", "click Start", "click Normal", "click Stage1", "wait 125");
 		Assert.Equal ("ふ つ う - 1", Get<GameManager> ().scoreSettings.txtStage.text);
 	}
 
@@ -84,14 +84,12 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void LevelSelectDisablesLockedLevelsAndGoesBack ()
+	public void LevelSelectDisablesLockedLevelsAndGoesBackThenOpensThemOnceUnlocked ()
 	{
 		Menu ();
-		SaveManager.SetBool ("__LEVEL_IS_ACTIVE_2__", true);
 		Do ("click Close", "click Start");
 		MenuManager menu = Get<MenuManager> ();
-		Assert.True (menu.btnHard.enabled);
-		Assert.False (menu.imgHard.enabled);
+		Assert.False (menu.btnHard.enabled);
 		Assert.False (menu.btnSuperHard.enabled);
 		Assert.True (menu.imgSuperHard.enabled);
 		Do ("click SuperHard");
@@ -99,6 +97,11 @@ public class MenuTests : Scene
 		Do ("click Return");
 		Assert.Null (Find ("LevelSelect"));
 		Assert.NotNull (Find ("Title"));
+		SaveManager.SetBool ("__LEVEL_IS_ACTIVE_2__", true);
+		SaveManager.SetBool ("__LEVEL_IS_ACTIVE_3__", true);
+		Do ("click Start");
+		Assert.True (menu.btnHard.enabled && menu.btnSuperHard.enabled);
+		Assert.False (menu.imgHard.enabled || menu.imgSuperHard.enabled);
 	}
 
 	[Fact]
@@ -132,8 +135,10 @@ public class MenuTests : Scene
 		Assert.Equal (1, SaveManager.GetInt ("__SELECT_LEVEL__"));
 		Assert.Equal (3, SaveManager.GetInt ("__SELECT_STAGE__"));
 		Assert.DoesNotContain (SoundManager.Instance.GetComponents<AudioSource> (), s => s.isPlaying);
-		Assert.NotNull (Get<CameraFade> ());
-		Do ("wait 4");
+		Do ("wait 90");
+		Assert.Equal (0.5f, Get<CameraFade> ().alpha, 1);
+		Assert.Null (Get<GameManager> ());
+		Do ("wait 34");
 		Assert.Equal ("N O R M A L - 3", Get<GameManager> ().scoreSettings.txtStage.text);
 	}
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -33,16 +34,17 @@ public class PartsTests : Scene
 	}
 
 	[Fact]
-	public void UtilitiesPlayAClipShuffleAListAndSaveABool ()
+	public async Task UtilitiesPlayAClipShuffleAListAndSaveABool ()
 	{
 		AudioSource source = new GameObject ("Source").AddComponent<AudioSource> ();
 		Utilities.PlaySFX (source, new AudioClip ("clip", 1), 0.5f, true);
 		Assert.True (source.isPlaying && source.loop);
 		Assert.Equal (0.5f, source.volume);
-		List<int> list = Enumerable.Range (0, 50).ToList ();
-		list.Shuffle ();
-		Assert.NotEqual (Enumerable.Range (0, 50), list);
-		Assert.Equal (Enumerable.Range (0, 50), list.OrderBy (i => i));
+		List<int> list = Enumerable.Range (0, 300).ToList ();
+		Task shuffle = Task.Run (() => list.Shuffle ());
+		Assert.Same (shuffle, await Task.WhenAny (shuffle, Task.Delay (10000)));
+		Assert.NotEqual (Enumerable.Range (0, 300), list);
+		Assert.Equal (Enumerable.Range (0, 300), list.OrderBy (i => i));
 		Utilities.SetBool ("bool", true);
 		Assert.True (Utilities.GetBool ("bool"));
 		PlayerPrefs.SetInt ("bool", 2);
@@ -80,6 +82,8 @@ public class PartsTests : Scene
 		sound.StopSE ();
 		sound.StopBGM ();
 		sound.PlayBGM (CommonConsts.BGM_IDX_GAME);
+		sound.bgm = sound.bgm.Concat (new[] { new AudioClip ("bgm-2", 1), new AudioClip ("bgm-3", 1), new AudioClip ("bgm-4", 1) }).ToArray ();
+		sound.PlayBGM (4);
 		Assert.Equal (new[] { "bgm-game" }, sound.GetComponents<AudioSource> ().Where (s => s.isPlaying).Select (s => s.clip.name));
 	}
 
