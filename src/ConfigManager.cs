@@ -47,11 +47,11 @@ public class ConfigManager : MonoBehaviour
 		this.SetVlewElement ();
 
 		// セーブデータからコンフィグを取得
-		this.sdrBgm.value = SaveManager.GetFloat("__SOUND_BGM__", 0.4f);
+		this.sdrBgm.value = SaveManager.GetFloat("__SOUND_BGM__", CommonConsts.INIT_SOUND_BGM);
 		// Keys and defaults must match those SoundManager reads in Start. Assigning a slider value
 		// raises onValueChanged when the value changes, so any bound handler runs and saves it
 		// again.
-		this.sdrSe.value = SaveManager.GetFloat("__SOUND_SE__", 0.7f);
+		this.sdrSe.value = SaveManager.GetFloat("__SOUND_SE__", CommonConsts.INIT_SOUND_SE);
 		// A missing key counts as showing the tutorial.
 		this. tglTutrial.isOn = SaveManager.GetBool("__IS_SHOW_TUTRIAL__", true);
 

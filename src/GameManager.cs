@@ -200,9 +200,9 @@ public class GameManager : MonoBehaviour
 		// 1 means Japanese, and any other system language gets 2 and the English texts. The
 		// Japanese texts are set in SetVlewElement; nothing there changes the texts when lang is
 		// 2.
-		lang = 2;
+		lang = CommonConsts.LANG_ENG;
 		if (Application.systemLanguage == SystemLanguage.Japanese) {
-			lang = 1;
+			lang = CommonConsts.LANG_JPN;
 		}
 
 		SetVlewElement ();
@@ -225,8 +225,8 @@ public class GameManager : MonoBehaviour
 		clearAlpha.alpha = 0;
 
 		// Volumes fall back to 0.7 for effects and 0.4 for music when none are saved.
-		SoundManager.Instance.volume.SE = SaveManager.GetFloat ("__SOUND_SE__", 0.7f);
-		SoundManager.Instance.volume.BGM = SaveManager.GetFloat ("__SOUND_BGM__", 0.4f);
+		SoundManager.Instance.volume.SE = SaveManager.GetFloat ("__SOUND_SE__", CommonConsts.INIT_SOUND_SE);
+		SoundManager.Instance.volume.BGM = SaveManager.GetFloat ("__SOUND_BGM__", CommonConsts.INIT_SOUND_BGM);
 	}
 
 	void FixedUpdate ()
@@ -309,7 +309,7 @@ public class GameManager : MonoBehaviour
 					// The sprite index is the stage's running number minus one, so level 2, stage 3
 					// picks index 18.
 					if (preloadedPlatforms.Count == 1) {
-						imgGameClear.sprite = spriteGameClear [((level - 1) * 16) + stage - 1];
+						imgGameClear.sprite = spriteGameClear [((level - 1) * CommonConsts.STAGE_COUNT) + stage - 1];
 						StageClear ();
 					}
 				}
@@ -331,7 +331,7 @@ public class GameManager : MonoBehaviour
 		if (!gameOver) {
 			playerControls.Death ();
 			DrawDeathEffect ();
-			SoundManager.Instance.PlaySE (2);
+			SoundManager.Instance.PlaySE (CommonConsts.SE_IDX_GAME_OVER);
 			gameOver = true;
 			imgGameOver.sprite = spriteGameOver [Random.Range (0, spriteGameOver.Length)];
 
@@ -352,27 +352,27 @@ public class GameManager : MonoBehaviour
 		stage = SaveManager.GetInt ("__SELECT_STAGE__", 1);
 
 		string strLevel = string.Empty;
-		if (lang == 1) {
+		if (lang == CommonConsts.LANG_JPN) {
 			switch (level) {
-			case 1:
+			case CommonConsts.LEVEL_NORMAL:
 				strLevel = "ふ つ う";
 				break;
-			case 2:
+			case CommonConsts.LEVEL_HARD:
 				strLevel = "むずかしい";
 				break;
-			case 3:
+			case CommonConsts.LEVEL_SUPER_HARD:
 				strLevel = "超 む ず";
 				break;
 			}
 		} else {
 			switch (level) {
-			case 1:
+			case CommonConsts.LEVEL_NORMAL:
 				strLevel = "N O R M A L";
 				break;
-			case 2:
+			case CommonConsts.LEVEL_HARD:
 				strLevel = "H A R D";
 				break;
-			case 3:
+			case CommonConsts.LEVEL_SUPER_HARD:
 				strLevel = "SUPER HARD";
 				break;
 			}
@@ -388,15 +388,15 @@ public class GameManager : MonoBehaviour
 		SoundManager.Instance.StopBGM ();
 		playerControls.Death ();
 		DrawClearEffect ();
-		SoundManager.Instance.PlaySE (0);
+		SoundManager.Instance.PlaySE (CommonConsts.SE_IDX_CLEAR);
 		int[] nextStage = GetNextLevelAndStage (level, stage);
 		// Stage 16 is the last stage of a level. The next level's flag is read with a default of
 		// true, so this branch runs only when that flag was saved as false.
-		if (stage == 16 && !SaveManager.GetBool ("__LEVEL_IS_ACTIVE_" + nextStage [0].ToString () + "__", true)) {
-			if (level == 3) {
+		if (stage == CommonConsts.STAGE_COUNT && !SaveManager.GetBool ("__LEVEL_IS_ACTIVE_" + nextStage [0].ToString () + "__", true)) {
+			if (level == CommonConsts.LEVEL_SUPER_HARD) {
 				btnLevelClearNext.gameObject.SetActive (false);
 				imgLevelClear.sprite = spriteLevelClear [3];
-				if (lang == 1) {
+				if (lang == CommonConsts.LANG_JPN) {
 					txtCompMsg.text = "ゲームクリアです！！\n最後までプレイしていただいて、ありがとうございました！\nまた、次回作を楽しみにしててください！";
 				} else {
 					txtCompMsg.text = "It is the end of the game .\nThank you for me to play until the end.\nPlease look forward to the next film.";
@@ -415,17 +415,17 @@ public class GameManager : MonoBehaviour
 				SaveManager.SetBoolArray ("__STAGE_IS_ACTIVE_" + nextStage [0].ToString () + "__", isActive);
 				imgLevelClear.sprite = spriteLevelClear [level - 1];
 				btnLevelClearNext.gameObject.SetActive (true);
-				if (lang == 1) {
+				if (lang == CommonConsts.LANG_JPN) {
 					txtLevelClearMsg.text = "レベルクリアしました！\nよろしければ、\n次のレベルに挑んでみてください！";
 				} else {
 					txtLevelClearMsg.text = "You've finished the level .\nIf it is good , please challenge to the next level .";
 				}
 			}
 			levelClear = true;
-		} else if (level == 3 && stage == 16) {
+		} else if (level == CommonConsts.LEVEL_SUPER_HARD && stage == CommonConsts.STAGE_COUNT) {
 			imgLevelClear.sprite = spriteLevelClear [3];
 			btnLevelClearNext.gameObject.SetActive (false);
-			if (lang == 1) {
+			if (lang == CommonConsts.LANG_JPN) {
 				txtCompMsg.text = "ゲームクリアです！！\n最後までプレイしていただいて、ありがとうございました！\nまた、次回作をお楽しみに！！";
 			} else {
 				txtCompMsg.text = "It is the end of the game .\nThank you for me to play until the end.\nPlease look forward to the next film.";
@@ -445,7 +445,7 @@ public class GameManager : MonoBehaviour
 		if (LobiCoreBridge.IsSignedIn ()) {
 			// This is the running stage number across levels, with 16 stages per level. Level 2,
 			// stage 5 sends 21.
-			int totalStage = (level - 1) * 16 + stage;
+			int totalStage = (level - 1) * CommonConsts.STAGE_COUNT + stage;
 			LobiRankingAPIBridge.SendRanking (this.name, "SendRankingCallback", "jumping-taputapu-stage-clear", totalStage);
 		} else {
 			LobiCoreAPIBridge.SignupWithBaseName (this.name, "SignupWithBaseNameCallback", "user");
@@ -485,7 +485,7 @@ public class GameManager : MonoBehaviour
 
 	void Restart ()
 	{
-		SoundManager.Instance.PlaySE (1);
+		SoundManager.Instance.PlaySE (CommonConsts.SE_IDX_CLICK);
 
 		fadeGroup.alpha = 1;
 
@@ -503,7 +503,7 @@ public class GameManager : MonoBehaviour
 
 	void LoadMenu ()
 	{
-		SoundManager.Instance.PlaySE (1);
+		SoundManager.Instance.PlaySE (CommonConsts.SE_IDX_CLICK);
 		loading.LoadingScreen.SetActive (loading.drawLoadingscreen);
 		// LoadingScreen is shown only if drawLoadingscreen is set. Update shows progress while the
 		// scene at index 0 loads.
@@ -512,7 +512,7 @@ public class GameManager : MonoBehaviour
 
 	IEnumerator Loading ()
 	{
-		async = Application.LoadLevelAsync (0);
+		async = Application.LoadLevelAsync (CommonConsts.SCENE_MENU);
 		yield return async;
 	}
 
@@ -589,7 +589,7 @@ public class GameManager : MonoBehaviour
 
 
 		// Teacher
-		platformType = 9;
+		platformType = CommonConsts.PLATFORM_IDX_GOAL;
 		createPlatform = new PreloadedPlatforms ();
 		// Instantiate platforms
 		createPlatform.platformTransform = Instantiate (levelSettings.Platforms [platformType].platformPrefab, Vector2.up * 300, Quaternion.identity) as Transform;
@@ -606,7 +606,7 @@ public class GameManager : MonoBehaviour
 
 	void PlacePlatforms ()
 	{
-		SoundManager.Instance.PlayBGM (1);
+		SoundManager.Instance.PlayBGM (CommonConsts.BGM_IDX_GAME);
 
 		// Counts every start and restart. KillPlayer and StageClear read it to pace ads and the
 		// review prompt.
@@ -759,7 +759,7 @@ public class GameManager : MonoBehaviour
 		int nextStage;
 		// After stage 16 the count wraps to stage 1 of the next level, so level 1, stage 16 gives
 		// level 2, stage 1.
-		if (stage == 16) {
+		if (stage == CommonConsts.STAGE_COUNT) {
 			nextLevel = level + 1;
 			nextStage = 1;
 		} else {
@@ -797,7 +797,7 @@ public class GameManager : MonoBehaviour
 
 	private void SetVlewElement ()
 	{
-		if (lang == 1) {
+		if (lang == CommonConsts.LANG_JPN) {
 			// GameOver
 			txtGameOverTitle.text = "ゲームオーバー";
 			txtGameOverRestart.text = "リプレイ";

@@ -46,7 +46,7 @@ public class MenuManager : MonoBehaviour
 		this.SetVlewElement ();
 
 		// セーブデータから難易度の有無を設定する
-		if(SaveManager.GetBool("__LEVEL_IS_ACTIVE_" + 2.ToString() + "__", true)){
+		if(SaveManager.GetBool("__LEVEL_IS_ACTIVE_" + CommonConsts.LEVEL_HARD.ToString() + "__", true)){
 			// A missing key counts as unlocked; level 2 reads "__LEVEL_IS_ACTIVE_2__". Unlocked
 			// hides the lock image and enables the Button again, while locked disables the Button so
 			// clicks are ignored.
@@ -56,7 +56,7 @@ public class MenuManager : MonoBehaviour
 			this.btnHard.enabled = false;
 		}
 
-		if(SaveManager.GetBool("__LEVEL_IS_ACTIVE_" + 3.ToString() + "__", true)){
+		if(SaveManager.GetBool("__LEVEL_IS_ACTIVE_" + CommonConsts.LEVEL_SUPER_HARD.ToString() + "__", true)){
 			// Same rule for level 3, read from "__LEVEL_IS_ACTIVE_3__".
 			this.imgSuperHard.enabled = false;
 			this.btnSuperHard.enabled = true;

@@ -101,8 +101,8 @@ public class SoundManager : MonoBehaviour
     {
         // Same keys and defaults as ConfigManager, so both agree before anything is saved. Voice
         // is not loaded here and keeps its SoundVolume value.
-        this.volume.BGM = PlayerPrefs.GetFloat("__SOUND_BGM__", 0.4f);
-        this.volume.SE = PlayerPrefs.GetFloat("__SOUND_SE__", 0.7f);
+        this.volume.BGM = PlayerPrefs.GetFloat("__SOUND_BGM__", CommonConsts.INIT_SOUND_BGM);
+        this.volume.SE = PlayerPrefs.GetFloat("__SOUND_SE__", CommonConsts.INIT_SOUND_SE);
     }
 
     void Update()

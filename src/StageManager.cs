@@ -50,9 +50,9 @@ public class StageManager : MonoBehaviour
 		// Spriteリソースの取得
 		Sprite[] sprs = this.spriteNormal;
 		// Levels 2 and 3 have their own sprite sets; every other level uses the normal set.
-		if (this.level == 2) {
+		if (this.level == CommonConsts.LEVEL_HARD) {
 			sprs = this.spriteHard;
-		} else if (this.level == 3) {
+		} else if (this.level == CommonConsts.LEVEL_SUPER_HARD) {
 			sprs = this.spriteSuperHard;
 		}
 		
@@ -66,7 +66,7 @@ public class StageManager : MonoBehaviour
 		// Both arrays need at least 16 entries, because the loop below reads that many.
 		int[] point = SaveManager.GetIntArray ("__STAGE_POINT_" + 
 		                                       level.ToString () + "__");
-		for(int i = 0; i < 16; i++) {
+		for(int i = 0; i < CommonConsts.STAGE_COUNT; i++) {
 			if (isActive [i]) {
 				// The stored point is used as an index into the sprite set.
 				this.btnStage [i].image.sprite = sprs [point [i]];
@@ -76,7 +76,7 @@ public class StageManager : MonoBehaviour
 			} else {
 				// Index 4 is the locked look, so each sprite set needs at least five sprites.
 				// Disabling the Button makes clicks on it ignored.
-				this.btnStage [i].image.sprite = sprs [4];
+				this.btnStage [i].image.sprite = sprs [CommonConsts.STAGE_BTN_STATE_LOCK];
 				this.btnStage [i].enabled = false;
 				this.txtStage[i].text = (i + 1).ToString();
 			}
@@ -131,7 +131,7 @@ public class StageManager : MonoBehaviour
 	/// Started by name, so renaming this method breaks the StartCoroutine call.
 	/// </summary>
 	IEnumerator Loading () {
-		async = Application.LoadLevelAsync(1);
+		async = Application.LoadLevelAsync(CommonConsts.SCENE_GAME);
 		
 		yield return async;
 	}

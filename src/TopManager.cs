@@ -164,10 +164,10 @@ public class TopManager :MonoBehaviour {
 	/// Awake,OnEnable挙動後
 	/// </summary>
 	void Start () {
-		SoundManager.Instance.PlayBGM(0);
+		SoundManager.Instance.PlayBGM(CommonConsts.BGM_IDX_COMMON);
 		// Saved volumes are used if present. Otherwise SE defaults to 0.7 and BGM to 0.4.
-		SoundManager.Instance.volume.SE = SaveManager.GetFloat("__SOUND_SE__",0.7f);
-		SoundManager.Instance.volume.BGM = SaveManager.GetFloat("__SOUND_BGM__",0.4f);
+		SoundManager.Instance.volume.SE = SaveManager.GetFloat("__SOUND_SE__",CommonConsts.INIT_SOUND_SE);
+		SoundManager.Instance.volume.BGM = SaveManager.GetFloat("__SOUND_BGM__",CommonConsts.INIT_SOUND_BGM);
 	}
 
 	/// <summary>
@@ -183,8 +183,8 @@ public class TopManager :MonoBehaviour {
 	public void Open() {
 		gameObject.SetActive(true);
 		// Any system language other than Japanese falls back to English (2).
-		lang = 2;
-		if(Application.systemLanguage == SystemLanguage.Japanese) lang = 1;
+		lang = CommonConsts.LANG_ENG;
+		if(Application.systemLanguage == SystemLanguage.Japanese) lang = CommonConsts.LANG_JPN;
 		SetVlewElement();
 		InitPlay();
 	}
@@ -202,7 +202,7 @@ public class TopManager :MonoBehaviour {
 	private void SetVlewElement() {
 		// Only Japanese text is written here. For English, the labels keep whatever text the scene
 		// already holds.
-		if(lang == 1) {
+		if(lang == CommonConsts.LANG_JPN) {
 			string appsFirstText = "あぷり";
 			// 文言
 			txtApps.text = appsFirstText;		// あぷり
@@ -245,16 +245,16 @@ public class TopManager :MonoBehaviour {
 		if(SaveManager.GetBool("__IS_FIRST_PLAY__",true)) {
 			// レベルとステージの初期設定
 			bool isActive = false;
-			SaveManager.SetBool("__LEVEL_IS_ACTIVE_" + 1.ToString() + "__",true);
-			SaveManager.SetBool("__LEVEL_IS_ACTIVE_" + 2.ToString() + "__",isActive);
-			SaveManager.SetBool("__LEVEL_IS_ACTIVE_" + 3.ToString() + "__",isActive);
-			for(int i = 0; i < 3; i++) {
+			SaveManager.SetBool("__LEVEL_IS_ACTIVE_" + CommonConsts.LEVEL_NORMAL.ToString() + "__",true);
+			SaveManager.SetBool("__LEVEL_IS_ACTIVE_" + CommonConsts.LEVEL_HARD.ToString() + "__",isActive);
+			SaveManager.SetBool("__LEVEL_IS_ACTIVE_" + CommonConsts.LEVEL_SUPER_HARD.ToString() + "__",isActive);
+			for(int i = 0; i < CommonConsts.LEVEL_COUNT; i++) {
 				// ステージのスコア設定
-				string[] point = new string[16];
+				string[] point = new string[CommonConsts.STAGE_COUNT];
 				// ステージの解放
-				bool[] active = new bool[16];
+				bool[] active = new bool[CommonConsts.STAGE_COUNT];
 				// 初期化
-				for(int j = 0; j < 16; j++) {
+				for(int j = 0; j < CommonConsts.STAGE_COUNT; j++) {
 					point[j] = "000";
 					active[j] = isActive;
 				}
@@ -313,7 +313,7 @@ public class TopManager :MonoBehaviour {
 	/// <summary> FaceBook </summary>
 	public void OnClickBtnFacebook() {
 		string postMessage = "Jumping Taputapu the Panda is Recommend!!";
-		if(lang == 1) postMessage = "じゃんぴんぐパンダのたぷたぷ！おススメだよ！！";
+		if(lang == CommonConsts.LANG_JPN) postMessage = "じゃんぴんぐパンダのたぷたぷ！おススメだよ！！";
 		postMessage = postMessage  + " http://mitarel.com/apps/jumping-taputapu";
 		SocialConnector.PostMessage( SocialConnector.ServiceType.FACEBOOK, postMessage);
 	}
@@ -321,7 +321,7 @@ public class TopManager :MonoBehaviour {
 	/// <summary> Twitter </summary>
 	public void OnClickBtnTwitter() {
 		string postMessage = "Jumping Taputapu the Panda is Recommend!!";
-		if(lang == 1) postMessage = "じゃんぴんぐパンダのたぷたぷ！おススメだよ！！";
+		if(lang == CommonConsts.LANG_JPN) postMessage = "じゃんぴんぐパンダのたぷたぷ！おススメだよ！！";
 		postMessage = postMessage  + " http://mitarel.com/apps/jumping-taputapu";
 		// Only the Twitter post gets the hashtag.
 		SocialConnector.PostMessage( SocialConnector.ServiceType.TWITTER, postMessage + " #JumpingTapuTapu");
@@ -359,10 +359,10 @@ public class TopManager :MonoBehaviour {
 
 	/// <summary> 遊び方の画像の切り替え</summary>
 	private void ChangeTutrialScene() {
-		if(lang == 2) {
+		if(lang == CommonConsts.LANG_ENG) {
 			imgTutrial.sprite = sprTutrialEng[curSprite];
 		}
-		else if(lang == 1) {
+		else if(lang == CommonConsts.LANG_JPN) {
 			imgTutrial.sprite = sprTutrialJpn[curSprite];
 		}
 	}
@@ -429,25 +429,25 @@ public class TopManager :MonoBehaviour {
 		// Unknown ids and ids 1 and 2 leave the package empty, so the store URL ends with "id=".
 		string url = string.Empty;
 		switch(appId) {
-		case 1:
+		case CommonConsts.IDX_SHIWAKE:
 			url = string.Empty;
 			break;
-		case 2:
+		case CommonConsts.IDX_PENGUIN:
 			url = string.Empty;
 			break;
-		case 3:
+		case CommonConsts.IDX_GAZELLE:
 			url = "jp.fennerel.gazellepunch";
 			break;
-		case 4:
+		case CommonConsts.IDX_HOKKAIDO:
 			url = "jp.fennerel.hokkaido";
 			break;
-		case 5:
+		case CommonConsts.IDX_EDAMAME:
 			url = "jp.fennerel.edamameter";
 			break;
-		case 6:
+		case CommonConsts.IDX_KAPPA:
 			url = "jp.fennerel.infinitykappa";
 			break;
-		case 7:
+		case CommonConsts.IDX_JUMPERK:
 			url = "jp.fennerel.superjumperk";
 			break;
  		}
