@@ -407,7 +407,6 @@ public class GameManager : MonoBehaviour
 
 				// Set Enabled LevelEnd Stage
 				bool[] isActive = SaveManager.GetBoolArray ("__STAGE_IS_ACTIVE_" + nextStage [0].ToString () + "__", 0);
-				int[] getTotalColloect = SaveManager.GetIntArray ("__STAGE_POINT_" + nextStage [0].ToString () + "__", 0);
 
 				// The next stage number is 1-based, hence the minus one. After stage 16 the next
 				// stage is 1, which is index 0.
@@ -436,7 +435,6 @@ public class GameManager : MonoBehaviour
 
 			// Set Enabled LevelEnd Stage
 			bool[] isActive = SaveManager.GetBoolArray ("__STAGE_IS_ACTIVE_" + nextStage [0].ToString () + "__", 0);
-			int[] getTotalColloect = SaveManager.GetIntArray ("__STAGE_POINT_" + nextStage [0].ToString () + "__", 0);
 
 			isActive [nextStage [1] - 1] = true;
 			SaveManager.SetBoolArray ("__STAGE_IS_ACTIVE_" + nextStage [0].ToString () + "__", isActive);
@@ -694,8 +692,7 @@ public class GameManager : MonoBehaviour
 
 		// Destroy Crows
 		for (int n = 0; n < crows.Count; n++) {
-			GameObject g = crows [n];
-			Destroy (g);
+			Destroy (crows [n]);
 		}
 
 		// Add Crows
@@ -767,8 +764,7 @@ public class GameManager : MonoBehaviour
 			nextStage = stage + 1;
 		}
 
-		int[] result = new[] { nextLevel, nextStage };
-		return result;
+		return new[] { nextLevel, nextStage };
 
 	}
 

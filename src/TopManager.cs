@@ -203,9 +203,8 @@ public class TopManager :MonoBehaviour {
 		// Only Japanese text is written here. For English, the labels keep whatever text the scene
 		// already holds.
 		if(lang == CommonConsts.LANG_JPN) {
-			string appsFirstText = "あぷり";
 			// 文言
-			txtApps.text = appsFirstText;		// あぷり
+			txtApps.text = "あぷり";		// あぷり
 			txtFacebook.text = "えふびー";		// えふびー
 			txtTwitter.text = "つぃったー";		// つぃったー
 			txtConfig.text = "せってい";			// せってい
