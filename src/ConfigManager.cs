@@ -44,7 +44,7 @@ public class ConfigManager : MonoBehaviour
 		this.gameObject.SetActive(true);
 
 		// ボタン
-		this.SetVlewElement ();
+		this.SetViewElement ();
 
 		// セーブデータからコンフィグを取得
 		this.sdrBgm.value = SaveManager.GetFloat("__SOUND_BGM__", CommonConsts.INIT_SOUND_BGM);
@@ -69,7 +69,7 @@ public class ConfigManager : MonoBehaviour
 	/// <summary>
 	/// ビューの要素を設定します
 	/// </summary>
-	private void SetVlewElement()
+	private void SetViewElement()
 	{
 		// 言語により切り替え
 		if (Application.systemLanguage == SystemLanguage.Japanese) {

@@ -198,14 +198,14 @@ public class GameManager : MonoBehaviour
 		fadeGroup.alpha = 1;
 
 		// 1 means Japanese, and any other system language gets 2 and the English texts. The
-		// Japanese texts are set in SetVlewElement; nothing there changes the texts when lang is
+		// Japanese texts are set in SetViewElement; nothing there changes the texts when lang is
 		// 2.
 		lang = CommonConsts.LANG_ENG;
 		if (Application.systemLanguage == SystemLanguage.Japanese) {
 			lang = CommonConsts.LANG_JPN;
 		}
 
-		SetVlewElement ();
+		SetViewElement ();
 		InitGamePlay ();
 		InitPlatforms ();
 		PlacePlatforms ();
@@ -791,7 +791,7 @@ public class GameManager : MonoBehaviour
 
 	#endregion
 
-	private void SetVlewElement ()
+	private void SetViewElement ()
 	{
 		if (lang == CommonConsts.LANG_JPN) {
 			// GameOver

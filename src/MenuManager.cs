@@ -43,7 +43,7 @@ public class MenuManager : MonoBehaviour
 		this.gameObject.SetActive(true);
 
 		// ボタン
-		this.SetVlewElement ();
+		this.SetViewElement ();
 
 		// セーブデータから難易度の有無を設定する
 		if(SaveManager.GetBool("__LEVEL_IS_ACTIVE_" + CommonConsts.LEVEL_HARD.ToString() + "__", true)){
@@ -77,7 +77,7 @@ public class MenuManager : MonoBehaviour
 	/// <summary>
 	/// ビューの要素を設定します
 	/// </summary>
-	private void SetVlewElement()
+	private void SetViewElement()
 	{
 		// 言語により切り替え
 		if (Application.systemLanguage == SystemLanguage.Japanese) {

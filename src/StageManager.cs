@@ -57,7 +57,7 @@ public class StageManager : MonoBehaviour
 		}
 		
 		// ビュー要素の設定
-		this.SetVlewElement ();
+		this.SetViewElement ();
 
 		// セーブデータからステージの到達を設定
 		bool[] isActive = SaveManager.GetBoolArray ("__STAGE_IS_ACTIVE_" + 
@@ -95,7 +95,7 @@ public class StageManager : MonoBehaviour
 	/// <summary>
 	/// ビューの要素を設定します
 	/// </summary>
-	private void SetVlewElement()
+	private void SetViewElement()
 	{
 		// 言語により切り替え
 		if (Application.systemLanguage == SystemLanguage.Japanese) {

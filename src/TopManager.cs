@@ -185,7 +185,7 @@ public class TopManager :MonoBehaviour {
 		// Any system language other than Japanese falls back to English (2).
 		lang = CommonConsts.LANG_ENG;
 		if(Application.systemLanguage == SystemLanguage.Japanese) lang = CommonConsts.LANG_JPN;
-		SetVlewElement();
+		SetViewElement();
 		InitPlay();
 	}
 
@@ -199,7 +199,7 @@ public class TopManager :MonoBehaviour {
 	/// <summary>
 	/// 表示文字を設定する
 	/// </summary>
-	private void SetVlewElement() {
+	private void SetViewElement() {
 		// Only Japanese text is written here. For English, the labels keep whatever text the scene
 		// already holds.
 		if(lang == CommonConsts.LANG_JPN) {
